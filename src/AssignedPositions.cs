@@ -181,6 +181,7 @@ public class AssignedPositions : MonoBehaviour {
 				if(attemptsLeft == 2){
 
 					wanderCycle = Random.Range (10,30);
+					wanderTimer = 0;
 					waitingToWander = true;
 
 
