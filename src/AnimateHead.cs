@@ -50,11 +50,11 @@ public class AnimateHead : MonoBehaviour {
 				theAudioSource.audio.PlayDelayed (Random.Range (0,0.7f));
 
 			}
-			if (Input.GetKeyUp (shout_Key)) {
+		}
+		if (Input.GetKeyUp (shout_Key)) {
 		
-				animator.SetBool ("shout", false);
+			animator.SetBool ("shout", false);
 		
-			}
 		}
 	}
 }

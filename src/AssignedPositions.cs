@@ -309,6 +309,9 @@ public class AssignedPositions : MonoBehaviour {
 				
 				
             }
+
+			if (ChangeWidth.changeInLength == 0)
+				pushPull_this = PushPull.still;
         }
 
 		if (targetReached && wandering) {
