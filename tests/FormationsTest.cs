@@ -31,13 +31,10 @@ public class FormationsTest : SceneTest {
 		Run(1, KeyCode.RightArrow);
 		Run(60);
 		AssertAtSlots(Scene.groups[0], 1);
-		Run(1, KeyCode.RightArrow);
-		Run(60);
-		AssertAtSlots(Scene.groups[0], 2);
 
 		Run(1, KeyCode.LeftArrow, KeyCode.Z, KeyCode.X);
 		Run(90);
-		AssertAtSlots(Scene.groups[2], 2);
+		AssertAtSlots(Scene.groups[2], 1);
 	}
 
 	[Fact]

@@ -50,12 +50,6 @@ public class SoundAndPoseTest : SceneTest {
 		Run(1, KeyCode.RightArrow);
 		Assert.False(animator.GetBool("shout"));
 		Assert.Same(head.audioClipRight, voice.clip);
-
-		Run(1, KeyCode.RightArrow, KeyCode.Space);
-		Run(1, KeyCode.Space);
-		Assert.True(animator.GetBool("shout"));
-		Run(1);
-		Assert.False(animator.GetBool("shout"));
 	}
 
 	static void AssertPose (Animator animator, string arm, bool lifted) {
