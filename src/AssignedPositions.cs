@@ -68,11 +68,9 @@ public class AssignedPositions : MonoBehaviour {
 	/// </summary>
 	void GetPositionList(GameObject positionGroup, Transform[] positionArray){
 		
-		Transform tempTransform = positionGroup.GetComponent<Transform> ();
-
 		int j = -1;
 		
-		foreach (Transform t in tempTransform)
+		foreach (Transform t in positionGroup.GetComponent<Transform> ())
 		{
 			j++;
 			positionArray[j] = t;
@@ -157,9 +155,7 @@ public class AssignedPositions : MonoBehaviour {
 			_transform.position = Vector3.MoveTowards(_transform.position, target_transform.position, distance);
 
 			// Figure out which way we need to be facing
-			Vector3 positionTemp = _transform.position;
-
-			if (positionTemp.x < target_transform.position.x)
+			if (_transform.position.x < target_transform.position.x)
 				_transform.rotation = Quaternion.Euler(rotationRight);
 			else
 				_transform.rotation = Quaternion.Euler(rotationLeft);

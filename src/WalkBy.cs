@@ -67,9 +67,7 @@ public class WalkBy : MonoBehaviour {
 			_transform.position = Vector3.MoveTowards(_transform.position, targetTransform.position, distance);
 
 			// Figure out which way we need to be facing
-			Vector3 positionTemp = _transform.position;
-
-			if (positionTemp.x < targetTransform.position.x)
+			if (_transform.position.x < targetTransform.position.x)
 					_transform.rotation = Quaternion.Euler(rotationRight);
 			else
 					_transform.rotation = Quaternion.Euler(rotationLeft);
