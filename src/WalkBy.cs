@@ -44,7 +44,7 @@ public class WalkBy : MonoBehaviour {
 
 		// Relies on objects tagged "relaxed"; with none, targetTransform stays null and Update
 		// fails on first move.
-		ChooseTarget ("relaxed");
+		ChooseTarget (relaxed);
 
 		cycle = Random.Range (0,5);
 
@@ -78,7 +78,7 @@ public class WalkBy : MonoBehaviour {
 			if (_transform.position == targetTransform.position) {
 
 				Debug.Log(this.gameObject + " can't do anything right");
-				ChooseTarget("relaxed");
+				ChooseTarget(relaxed);
 
 			}
 		}
